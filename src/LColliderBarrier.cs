@@ -1,0 +1,68 @@
+using UnityEngine;
+
+/// <summary>
+/// Obstacle trigger that costs a life or ends the run.
+/// </summary>
+public class LColliderBarrier : MonoBehaviour {
+    /// <summary>
+    /// Static, so one death blocks every barrier until something resets it.
+    /// </summary>
+    public static bool heroIsDead = false;
+
+    public GameObject shouldBeRecursivedObject;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	/// <summary>
+	/// 碰撞检测, 
+	/// </summary>
+	/// <param name="other"></param>
+    void OnTriggerEnter(Collider other) {
+        // Hits are ignored unless the rocket manager reports state 4.
+        if (!RocketManager.instance.TestState(4)) {
+            return;
+        }
+
+        if (!heroIsDead) {
+            CharacterControl.instance.m_IsAlive = false;
+
+            CharacterControl player = CharacterControl.instance;
+            bool isInAccer = player.IsInMeters(player.m_GameManager.PlayerVarManager.AccelerVar.LastAccelerMeters, player.m_GameManager.PlayerVarManager.AccelerVar.AccelerMeters);
+            bool isInProtect = player.IsInMeters(player.m_GameManager.PlayerVarManager.ProtectVar.LastProtectMeters, player.m_GameManager.PlayerVarManager.ProtectVar.ProtectMeters);
+            // Inside the boost or shield range no life is lost, but the hit still goes to the
+            // death path below.
+            bool canNoPunish = isInAccer || isInProtect;
+            if (!canNoPunish) {
+                PlayerVar.Life--;
+            }
+
+            GameGUIManager.instance.ShowGameLife(PlayerVar.Life);
+
+            // Death happens when protected or out of lives; otherwise the player recovers and the
+            // obstacle is cleared.
+            if (canNoPunish || PlayerVar.Life < 1) {
+                heroIsDead = true;
+                player.HitBarrierToDead();  
+                
+            }
+            else {
+                player.PlayerEffectVar.PropMagnet.SetActiveRecursively(false);
+
+                GameObject go = GameObject.Find("Player");
+                if (go) {
+                    player.HitBarrierToAlive();
+                    if (shouldBeRecursivedObject == null) {
+                        gameObject.SetActiveRecursively(false);
+                    }
+                    else if (shouldBeRecursivedObject.name == "Train") {
+                        shouldBeRecursivedObject.GetComponent<MyTrain>().setPosInit();
+                    }
+                    else {
+                        shouldBeRecursivedObject.SetActiveRecursively(false);
+                    }
+                }
+            }
+        }
+    }
+}
