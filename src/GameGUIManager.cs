@@ -701,6 +701,12 @@ public class GameGUIManager : MonoBehaviour
     }
     public void SetGameScore(int bestscore, int mostcoins, int fdistance, int totalcoins, int totaldis, int totalLap)
     {
+        PlayerBestScore.text = bestscore.ToString();
+        PlayerMostCoins.text = mostcoins.ToString();
+        PlayerFarthestDistance.text = fdistance.ToString();
+        PlayerTotalCoins.text = totalcoins.ToString();
+        PlayerTotalDistance.text = totaldis.ToString();
+        PlayerToatlLap.text = totalLap.ToString();
     }
 #endregion
 

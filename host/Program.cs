@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Starts the game at the loading level, runs frames until the game level is loaded, then reads
+/// typed commands from standard input, one a line (see Host.Execute).
+/// </summary>
+public static class Program
+{
+    public static void Main()
+    {
+        Host.Boot();
+        UISlider slider = GameObject.Find("LoadPercentSlider").GetComponent<UISlider>();
+        float shown = -1;
+        while (true)
+        {
+            // Read after each frame: the frame that completes the load also drops the slider,
+            // which keeps the last value it showed.
+            if (slider.sliderValue != shown)
+            {
+                shown = slider.sliderValue;
+                Console.WriteLine("loading " + shown.ToString("0.##"));
+            }
+            if (GameObject.Find("GUI") != null)
+            {
+                break;
+            }
+            Engine.Step(1 / 30f);
+        }
+        // The level's scripts wake and start on the next frame.
+        Engine.Step(1 / 30f);
+        Console.WriteLine("ready");
+
+        string line;
+        while (!Application.HasQuit && (line = Console.ReadLine()) != null)
+        {
+            Host.Execute(line, Console.Out);
+            if (line.Trim() == "quit")
+            {
+                break;
+            }
+        }
+    }
+}
