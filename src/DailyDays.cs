@@ -19,7 +19,7 @@ public class DailyDays : MonoBehaviour
 				PlayerPrefsX.SetIntArray (GlobalVariables.GetTheDailyContinusDays, new int[]{m_CurDay});
 				GetAward ();
 		
-				string now = (curDay + 1) + "";
+				string now = (m_CurDay + 1) + "";
 				// For curDay 4, now is "5" and next is "1", wrapping to the first day.
 				string next = ((curDay + 1) % 5 + 1) + "";
 				print (now + " " + next);

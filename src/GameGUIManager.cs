@@ -148,9 +148,6 @@ public class GameGUIManager : MonoBehaviour
         SetDefaultGUIValue();
         ShowStartGUI();
         RegisterButtonEvent();
-        // Every scene start resets the live sensitivity to 1.0. SetDefaultGUIValue above only
-        // moves the slider; the stored value reaches SensitivityValue through SensitivitySetting.
-        GlobalVariables.SensitivityValue = 1.0f;
         BackGroundMusicInit();
         if (GlobalVariables.IsRunAgain)
         {
@@ -774,6 +771,7 @@ public class GameGUIManager : MonoBehaviour
             // stored 1.2 shows as 0.7. With the slider's 0 to 1 range the saved value runs from
             // 0.5 to 1.5.
             SensitivityControlSlider.sliderValue = (PlayerPrefsX.GetFloatArray(GlobalVariables.Sensitivity)[0] - 0.5f);
+            GlobalVariables.SensitivityValue = PlayerPrefsX.GetFloatArray(GlobalVariables.Sensitivity)[0];
         }
     }
 

@@ -222,8 +222,7 @@ public class GameManager : MonoBehaviour {
       PlayerPrefsX.SetIntArray(GlobalVariables.PlayerTotalCoins, new int[] { playerTotalCoins });
       int playerTotalDistance = PlayerPrefsX.GetIntArray(GlobalVariables.PlayerTotalDistance)[0] + distance;
       PlayerPrefsX.SetIntArray(GlobalVariables.PlayerTotalDistance, new int[] { playerTotalDistance });
-      // The last argument is this run's lap, not the stored best lap kept above.
-      GUIManager.SetGameScore(playerBestScore, playerMostCoins, playerFarthestDistance, playerTotalCoins, playerTotalDistance, totalLap);
+      GUIManager.SetGameScore(playerBestScore, playerMostCoins, playerFarthestDistance, playerTotalCoins, playerTotalDistance, playerTotalLap);
    }
 
    /// <summary>
