@@ -3,12 +3,20 @@ using UnityEngine;
 
 /// <summary>
 /// Starts the game at the loading level, runs frames until the game level is loaded, then reads
-/// typed commands from standard input, one a line (see Host.Execute).
+/// typed commands from standard input, one a line (see Host.Execute). With the argument "tests"
+/// it runs the scene of the project's test scripts instead.
 /// </summary>
 public static class Program
 {
-    public static void Main()
+    public static void Main(string[] args)
     {
+        if (args.Length > 0 && args[0] == "tests")
+        {
+            Engine.Clear();
+            GameScene.BuildSceneTests();
+            Commands();
+            return;
+        }
         Host.Boot();
         UISlider slider = GameObject.Find("LoadPercentSlider").GetComponent<UISlider>();
         float shown = -1;
@@ -30,7 +38,11 @@ public static class Program
         // The level's scripts wake and start on the next frame.
         Engine.Step(1 / 30f);
         Console.WriteLine("ready");
+        Commands();
+    }
 
+    static void Commands()
+    {
         string line;
         while (!Application.HasQuit && (line = Console.ReadLine()) != null)
         {

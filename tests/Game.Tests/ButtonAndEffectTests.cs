@@ -1,0 +1,80 @@
+using UnityEngine;
+using Xunit;
+
+public class ButtonAndEffectTests
+{
+    [Fact]
+    public void ButtonRunsItsHandlerOnClickAndQuickClicksWithinTheInterval()
+    {
+        Play.Boot();
+        NGUIButtonAction button = Play.Get<NGUIButtonAction>("Button_More");
+        int actived = 0, after = 0, quick = 0;
+        button.OnActived = delegate { actived++; };
+        button.OnTriggerActivedAfter = delegate { after++; };
+        button.OnQuickClick = delegate { quick++; };
+        Play.Do("click Button_More", "click Button_More");
+        Assert.Equal(2, actived);
+        Assert.Equal(2, after);
+
+        button.CanQuickClick = false;
+        button.IntervalSecond = 60;
+        Play.Do("click Button_More", "click Button_More");
+        Assert.Equal(3, actived);
+        Assert.Equal(1, quick);
+
+        // A widget button ignores mouse-down; a plain trigger object answers only to it.
+        button.gameObject.SendMessage("OnMouseDown");
+        Assert.Equal(3, actived);
+        button.NGUI_Button = false;
+        Play.Do("click Button_More");
+        button.gameObject.SendMessage("OnMouseDown");
+        Assert.Equal(4, actived);
+        Assert.Equal(3, after);
+    }
+
+    [Fact]
+    public void ExhaustSmokeHasThreeStrengths()
+    {
+        Play.Boot();
+        ExhaustPipesSmoke smoke = GameObject.Find("Player").GetComponent<ExhaustPipesSmoke>();
+        ParticleEmitter pipe = smoke.CarExhaustPipes[0];
+        Assert.False(pipe.enabled);
+
+        smoke.TYPE = ExhaustPipesSmoke.TYPE_RUN;
+        Assert.True(pipe.enabled);
+        Assert.Equal(0.2f, pipe.maxSize);
+        Assert.Equal(0.8f, pipe.maxEnergy);
+        smoke.TYPE = ExhaustPipesSmoke.TYPE_WALK;
+        Assert.Equal(0.07f, smoke.CarExhaustPipes[1].maxSize);
+        Assert.Equal(0.3f, smoke.CarExhaustPipes[1].maxEnergy);
+        smoke.TYPE = ExhaustPipesSmoke.TYPE_NULL;
+        Assert.False(pipe.enabled);
+    }
+
+    [Fact]
+    public void SpeedEffectShowsOnlyForARocketStart()
+    {
+        Play.Boot();
+        GameObject effect = Play.Object("SpeedEffect");
+        effect.active = true;
+        Assert.False(effect.active);
+
+        PlayerPrefsX.SetBoolArray(GlobalVariables.UnLockedPropRocket, new[] { true });
+        Play.StartRun();
+        CharacterControl.instance.EatRocket();
+        Assert.True(effect.active);
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void DebugOverlaysDrawFrameTimeAndMessagesAndMemoryIsCollected()
+    {
+        Play.Boot();
+        LShowMassage.SetContent(LShowMassage.Msg_Left_Wave_Value, 2.5f);
+        Play.Do("wait 0.1");
+        Assert.Equal(new[] { (1f / 30f).ToString(), "Massage:0", "2.5", "Massage:2" }, GUI.Texts);
+
+        GameManager.instance.CollectMemory();
+        Assert.Empty(Engine.Exceptions);
+    }
+}
