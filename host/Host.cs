@@ -77,7 +77,12 @@ public static class Host
                     output.WriteLine("no active object " + name);
                     break;
                 }
-                if (command == "click")
+                if (command == "click" && target.GetComponent<Collider>() != null && !target.GetComponent<Collider>().enabled)
+                {
+                    // The widget camera only reaches widgets through an enabled collider.
+                    output.WriteLine(name + " takes no clicks: its collider is off");
+                }
+                else if (command == "click")
                 {
                     target.SendMessage("OnClick");
                     output.WriteLine("clicked " + name);

@@ -102,6 +102,7 @@ public class MyTrain : MonoBehaviour {
             hasBoardTail = value;
             if (value)
             {
+                boardTail.Visible = true;
                 boardTail.transform.localPosition = restoredBoardPosition;
                 // The tail goes 5 units further per room beyond the first, matching the 5 unit
                 // roomLength default.
@@ -228,7 +229,7 @@ public class MyTrain : MonoBehaviour {
         hasBoard = b;
         if (hasBoard)
         {
-            board.SetToInitPos();
+            board.Visible = true;
             board.Reset();
         }
         else 
