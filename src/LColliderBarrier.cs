@@ -47,7 +47,7 @@ public class LColliderBarrier : MonoBehaviour {
                 
             }
             else {
-                player.PlayerEffectVar.PropMagnet.SetActiveRecursively(false);
+                PropMagnet.target.CloseThis();
 
                 GameObject go = GameObject.Find("Player");
                 if (go) {
