@@ -47,11 +47,6 @@ namespace UnityEngine
         /// <summary>The name of the clip last played, for the host to show.</summary>
         public string lastPlayed;
 
-        public bool isPlaying
-        {
-            get { return lastPlayed != null; }
-        }
-
         public void AddClip(AnimationClip clip, string newName)
         {
             m_Clips[newName] = clip;

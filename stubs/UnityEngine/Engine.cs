@@ -193,14 +193,6 @@ namespace UnityEngine
             return co;
         }
 
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine co in s_Coroutines.Where(c => c.m_Owner == owner))
-            {
-                co.m_Done = true;
-            }
-        }
-
         static void Advance(Coroutine co)
         {
             try
