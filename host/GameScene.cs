@@ -43,7 +43,7 @@ public static partial class GameScene
     /// <summary>The camera with GameManager (keys, car clips), SmoothFollow and its two clips.</summary>
     static GameManager BuildCamera(PlayerVar playerVar)
     {
-        GameObject cam = Make("Main Camera", null, 0, 8, -15);
+        GameObject cam = Make("MainCamera", null, 0, 8, -15);
         cam.transform.rotation = Quaternion.Euler(35, 180, 0);
         cam.AddComponent<Camera>();
         Clips(cam, Clip("Camera_Wave"), Clip("Camera_Start"));

@@ -74,7 +74,7 @@ public class ButtonAndEffectTests
         Play.Do("wait 0.1");
         Assert.Equal(new[] { (1f / 30f).ToString(), "Massage:0", "2.5", "Massage:2" }, GUI.Texts);
 
-        GameManager.instance.CollectMemory();
+        Assert.Contains("sent CollectMemory to MainCamera", Play.Do("send MainCamera CollectMemory"));
         Assert.Empty(Engine.Exceptions);
     }
 }

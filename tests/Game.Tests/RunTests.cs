@@ -75,11 +75,11 @@ public class RunTests
 
         Play.Do("click Button_Store_Start", "wait 4.5");
         Assert.True(Shown("PlayingGUI"));
-        Assert.Equal("Camera_Start", Play.Get<Animation>("Main Camera").lastPlayed);
+        Assert.Equal("Camera_Start", Play.Get<Animation>("MainCamera").lastPlayed);
         Assert.False(Alive());
         Play.Do("wait 0.1");
         Assert.True(Alive());
-        SmoothFollow follow = Play.Get<SmoothFollow>("Main Camera");
+        SmoothFollow follow = Play.Get<SmoothFollow>("MainCamera");
         Assert.Null(follow.target);
         Play.Do("wait 0.4");
         Assert.Same(Hero(), follow.target);
