@@ -82,6 +82,8 @@ public static partial class GameScene
         }
         checks[0].isChecked = true;
         UISprite playerLock = Make("PlayerLock", role).AddComponent<UISprite>();
+        // Slot 0 is always free, so the lock starts hidden.
+        playerLock.enabled = false;
         NGUIButtonAction runAgain = Button("Button_RunAgain", role);
         GameObject runAgainDisable = Make("Button_RunAgainDisable", role);
         NGUIButtonAction startDie = Button("Button_Start_Die", role);

@@ -18,6 +18,14 @@ public static class Host
         LoadingScene.Build();
     }
 
+    /// <summary>The scene of the project's test scripts, woken and started by its first frame.</summary>
+    public static void BootSceneTests()
+    {
+        Engine.Clear();
+        GameScene.BuildSceneTests();
+        Engine.Step(Frame);
+    }
+
     /// <summary>
     /// Runs one command and prints its effect; every command but wait and show is followed by one
     /// frame so its effect lands.
@@ -58,6 +66,11 @@ public static class Host
                 output.WriteLine("pressed " + name);
                 break;
             case "trigger":
+                if (GameObject.Find("Player") == null)
+                {
+                    output.WriteLine("no active object Player");
+                    break;
+                }
                 target = Nearest(name);
                 if (target == null)
                 {
@@ -112,8 +125,8 @@ public static class Host
     }
 
     /// <summary>
-    /// The active screens, every active label, the player (position, lives, alive, clip), the time
-    /// and the texts drawn by OnGUI.
+    /// The active screens, every active label, the player (position, lives, alive, clip) or, with
+    /// no player, every object's position and parent, the time and the texts drawn by OnGUI.
     /// </summary>
     static void Show(TextWriter output)
     {
@@ -146,6 +159,15 @@ public static class Host
         {
             output.WriteLine("player: " + Position(player.transform.position) + " life " + PlayerVar.Life
                 + " alive " + CharacterControl.instance.m_IsAlive + " clip " + player.animation.lastPlayed);
+        }
+        else
+        {
+            // The test-scripts scene: where each object stands and under which parent.
+            foreach (GameObject go in Engine.Objects)
+            {
+                Transform parent = go.transform.parent;
+                output.WriteLine(go.name + " " + Position(go.transform.position) + " parent " + (parent == null ? "none" : parent.name));
+            }
         }
         output.WriteLine("time: " + Time.time.ToString("F2"));
         output.WriteLine("gui: " + string.Join(" | ", GUI.Texts));

@@ -12,8 +12,7 @@ public static class Program
     {
         if (args.Length > 0 && args[0] == "tests")
         {
-            Engine.Clear();
-            GameScene.BuildSceneTests();
+            Host.BootSceneTests();
             Commands();
             return;
         }

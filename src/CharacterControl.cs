@@ -34,10 +34,13 @@ public class CharacterControl : MonoBehaviour
 
     void Update()
     {
+        ExhaustPipesSmoke smoke = GetComponent<ExhaustPipesSmoke>();
         if (!m_IsAlive)
         {
+            smoke.TYPE = ExhaustPipesSmoke.TYPE_NULL;
             return;
         }
+        smoke.TYPE = PlayerVar.MoveSpeed >= 25 ? ExhaustPipesSmoke.TYPE_RUN : ExhaustPipesSmoke.TYPE_WALK;
 
         PlayerVar pv = m_GameManager.PlayerVarManager;
         float dt = Time.deltaTime;
@@ -65,7 +68,7 @@ public class CharacterControl : MonoBehaviour
             // Landing: only a car that was in the air plays the landing animation.
             if (pos.y > m_GroundY + 0.01f)
             {
-                animation.Play(pv.DownGroundAnimation.name);
+                StartCoroutine(PlayDownGroundAni());
             }
             y = m_GroundY;
             pv.JumpGlideVar.VerticalSpeed = 0;
@@ -88,6 +91,20 @@ public class CharacterControl : MonoBehaviour
         pv.JumpGlideVar.VerticalSpeed = Mathf.Sqrt(2 * pv.JumpGlideVar.JumpHeight * JumpGlideVar.Gravity);
         animation.Play(pv.JumpPoseAnimation.name);
         GameAudioControler.instance.JumpAudio.Play();
+    }
+
+    /// <summary>
+    /// The landing animation, then back to the run animation unless the car has left the ground
+    /// or the run again.
+    /// </summary>
+    IEnumerator PlayDownGroundAni()
+    {
+        animation.Play(m_GameManager.PlayerVarManager.DownGroundAnimation.name);
+        yield return new WaitForSeconds(0.3f);
+        if (m_IsAlive && IsGrounded())
+        {
+            animation.Play(m_GameManager.PlayerVarManager.RunAnimation.name);
+        }
     }
 
     /// <summary>
@@ -169,8 +186,9 @@ public class CharacterControl : MonoBehaviour
 
     public void EatRocket()
     {
-        RocketManager.instance.Reset();
+        // The pickup clip first: RocketManager's rise starts the flight clip.
         animation.Play(m_GameManager.PlayerVarManager.RocketAnimation.name);
+        RocketManager.instance.Reset();
     }
 
     /// <summary>

@@ -71,8 +71,6 @@ public class ControlLands : MonoBehaviour {
     public GameObject getStart() {
         // 虽然第一段与其它内容不是同一段, 但它应至少有items要在开始时让赛车跑到它时能跑去... 
         GameObject startRoad = transform.FindChild("Start").FindChild("Land_Start").gameObject;
-        // The start road is reused each run, so its items are reset before it is returned.
-        startRoad.transform.FindChild("LPoints").GetComponent<LPoint>().ResetAllItems();
         return startRoad;
     }
 

@@ -19,12 +19,12 @@ public class DailyCover : MonoBehaviour
 						PlayerPrefsX.SetIntArray (GlobalVariables.GetTheDailyContinusDays, new int[]{DailyDays.m_CurDay});
 				}
 		
-				// Zero hours is taken as not loaded yet; the saved claim time is reloaded when
+				// A zero span is taken as not loaded yet; the saved claim time is reloaded when
 				// present.
-				if (LTimer.lastSp.Hours == 0 && PlayerPrefs.HasKey (GlobalVariables.PreGetDailyTime)) {
+				if (LTimer.lastSp == System.TimeSpan.Zero && PlayerPrefs.HasKey (GlobalVariables.PreGetDailyTime)) {
 						LTimer.lastSp = LTimer.AnalysisStrsToTimeSpan ();
 				}
-				if (LTimer.lastSp.Hours == 0) {
+				if (LTimer.lastSp == System.TimeSpan.Zero) {
 						DailyToast.NeadToast = true;
 						if (DailyToast.instance != null) {
 								// Toggling the toast off and on reruns its OnEnable, which reads

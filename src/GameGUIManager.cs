@@ -759,11 +759,12 @@ public class GameGUIManager : MonoBehaviour
         if (PlayerPrefs.HasKey(GlobalVariables.BGAudioVolume))
         {
             BGAudioControlSlider.sliderValue = PlayerPrefsX.GetFloatArray(GlobalVariables.BGAudioVolume)[0];
-
+            AudioControler.BackGroundMusic.audio.volume = BGAudioControlSlider.sliderValue;
         }
         if (PlayerPrefs.HasKey(GlobalVariables.EffectAudioVolume))
         {
             EffectAudioControlSlider.sliderValue = PlayerPrefsX.GetFloatArray(GlobalVariables.EffectAudioVolume)[0];
+            SetEffectVolume(EffectAudioControlSlider.sliderValue);
         }
         if (PlayerPrefs.HasKey(GlobalVariables.Sensitivity))
         {
@@ -795,6 +796,12 @@ public class GameGUIManager : MonoBehaviour
             return;
         }
         float valume = EffectAudioControlSlider.sliderValue;
+        SetEffectVolume(valume);
+        PlayerPrefsX.SetFloatArray(GlobalVariables.EffectAudioVolume, new float[] { valume });
+    }
+
+    void SetEffectVolume(float valume)
+    {
         // One slider value drives all seven effect sources.
         AudioControler.GlideAudio.audio.volume = valume;
         AudioControler.JumpAudio.audio.volume = valume;
@@ -803,7 +810,6 @@ public class GameGUIManager : MonoBehaviour
         AudioControler.DeadAudio.audio.volume = valume;
         AudioControler.AttackAudio.audio.volume = valume;
         AudioControler.PublicAudio.audio.volume = valume;
-        PlayerPrefsX.SetFloatArray(GlobalVariables.EffectAudioVolume, new float[] { valume });
     }
 
     void SensitivitySetting()

@@ -61,6 +61,8 @@ public class LRoadManager : MonoBehaviour {
         //Create Start
         GameObject go = cls.getStart();
         go.transform.position = Vector3.zero;
+        // The start road is reused each run, so its items are reset once it is in place.
+        go.transform.FindChild("LPoints").GetComponent<LPoint>().ResetAllItems();
         curLastRoadPosition = go.transform.position;
         // Slot 0 is always the start segment; list entries begin at slot 1.
         curRoads[0] = go.GetComponent<RoadSetting>();

@@ -99,9 +99,8 @@ public class LTimer : MonoBehaviour
             return zeroStr;
         }
 
-        // Hours == 0 is also used as "no time stored", so a claim made between midnight and 1 AM
-        // counts as none.
-        if (lastSp.Hours == 0)
+        // A zero span means no time stored.
+        if (lastSp == TimeSpan.Zero)
         {
             lastSp = new TimeSpan(DateTime.Now.Ticks);
             return zeroStr;
@@ -152,7 +151,7 @@ public class LTimer : MonoBehaviour
 
     private bool IsCotinuous()
     {
-        if (lastSp.Hours == 0)
+        if (lastSp == TimeSpan.Zero)
         {
             return false;
         }
@@ -214,13 +213,6 @@ public class LTimer : MonoBehaviour
     public static void AnalysisTimeSpanToStrs()
     {
         lastSp = new TimeSpan(DateTime.Now.Ticks);
-
-        // Nothing is saved when the hour is 0, matching the Hours == 0 check used as "no time
-        // stored".
-        if (lastSp.Hours == 0)
-        {
-            return;
-        }
         AnalysisTimeSpanToStrs(lastSp);
     }
 }

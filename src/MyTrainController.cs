@@ -254,7 +254,7 @@ public class MyTrainController : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Marks every pooled train free again and parks the producer far off screen so it stops
+	/// Parks every pooled train, free again, and parks the producer far off screen so it stops
 	/// spawning.
 	/// </summary>
 	public void ResetAll()
@@ -263,7 +263,7 @@ public class MyTrainController : MonoBehaviour
 		{
 			if(!t.isWaiting)
 			{
-				t.isWaiting = true;
+				t.setPosInit();
 			}
 		}
 		

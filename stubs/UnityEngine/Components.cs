@@ -78,16 +78,13 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool isPlaying;
 
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Pause()
         {
-            isPlaying = false;
         }
     }
 

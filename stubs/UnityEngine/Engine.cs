@@ -102,6 +102,12 @@ namespace UnityEngine
                 return;
             }
             go.m_Active = value;
+            Changed(go);
+        }
+
+        /// <summary>Awake, OnEnable or OnDisable for the scripts of an object whose flag was set.</summary>
+        internal static void Changed(GameObject go)
+        {
             if (s_Loading)
             {
                 return;
@@ -114,7 +120,7 @@ namespace UnityEngine
                 }
                 Sync(mb);
             }
-            if (!value)
+            if (!go.m_Active)
             {
                 foreach (Coroutine co in s_Coroutines)
                 {

@@ -120,11 +120,6 @@ namespace UnityEngine
             return Axis(y, 0, 1, 0) * Axis(x, 1, 0, 0) * Axis(z, 0, 0, 1);
         }
 
-        public static Quaternion Euler(Vector3 euler)
-        {
-            return Euler(euler.x, euler.y, euler.z);
-        }
-
         public Vector3 eulerAngles
         {
             get
@@ -222,12 +217,6 @@ namespace UnityEngine
         public static int Range(int min, int max)
         {
             return max <= min ? min : s_Random.Next(min, max);
-        }
-
-        /// <summary>A float from min to max, both included.</summary>
-        public static float Range(float min, float max)
-        {
-            return min + (float)s_Random.NextDouble() * (max - min);
         }
     }
 

@@ -188,10 +188,6 @@ namespace UnityEngine
         internal List<Component> m_Components = new List<Component>();
         Transform m_Transform;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -218,12 +214,30 @@ namespace UnityEngine
             set { Engine.SetActive(this, value); }
         }
 
+        /// <summary>
+        /// Sets the flag of the whole hierarchy first, then tells its scripts parent first, so an
+        /// OnEnable already finds its children active.
+        /// </summary>
         public void SetActiveRecursively(bool state)
         {
-            active = state;
-            foreach (Transform child in transform.m_Children.ToArray())
+            var changed = new List<GameObject>();
+            Mark(this, state, changed);
+            foreach (GameObject go in changed)
             {
-                child.gameObject.SetActiveRecursively(state);
+                Engine.Changed(go);
+            }
+        }
+
+        static void Mark(GameObject go, bool state, List<GameObject> changed)
+        {
+            if (go.m_Active != state)
+            {
+                go.m_Active = state;
+                changed.Add(go);
+            }
+            foreach (Transform child in go.transform.m_Children)
+            {
+                Mark(child.gameObject, state, changed);
             }
         }
 

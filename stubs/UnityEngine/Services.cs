@@ -232,31 +232,9 @@ namespace UnityEngine
             return Values.TryGetValue(key, out value) ? value : defaultValue;
         }
 
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            int value;
-            return int.TryParse(GetString(key, null), out value) ? value : defaultValue;
-        }
-
-        public static float GetFloat(string key, float defaultValue = 0f)
-        {
-            float value;
-            return float.TryParse(GetString(key, null), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value) ? value : defaultValue;
-        }
-
         public static void SetString(string key, string value)
         {
             Set(key, value);
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            Set(key, value.ToString());
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture));
         }
     }
 

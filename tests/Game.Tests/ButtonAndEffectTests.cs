@@ -33,22 +33,29 @@ public class ButtonAndEffectTests
     }
 
     [Fact]
-    public void ExhaustSmokeHasThreeStrengths()
+    public void ExhaustSmokeIsOffWhileTheCarStandsSmallAtItsSpeedAndBigOnTheRocket()
     {
-        Play.Boot();
-        ExhaustPipesSmoke smoke = GameObject.Find("Player").GetComponent<ExhaustPipesSmoke>();
-        ParticleEmitter pipe = smoke.CarExhaustPipes[0];
-        Assert.False(pipe.enabled);
+        PlayerPrefs.DeleteAll();
+        PlayerPrefsX.SetBoolArray(GlobalVariables.UnLockedPropRocket, new[] { true });
+        Play.Boot(true);
+        ParticleEmitter[] pipes = GameObject.Find("Player").GetComponent<ExhaustPipesSmoke>().CarExhaustPipes;
+        Assert.False(pipes[0].enabled);
 
-        smoke.TYPE = ExhaustPipesSmoke.TYPE_RUN;
-        Assert.True(pipe.enabled);
-        Assert.Equal(0.2f, pipe.maxSize);
-        Assert.Equal(0.8f, pipe.maxEnergy);
-        smoke.TYPE = ExhaustPipesSmoke.TYPE_WALK;
-        Assert.Equal(0.07f, smoke.CarExhaustPipes[1].maxSize);
-        Assert.Equal(0.3f, smoke.CarExhaustPipes[1].maxEnergy);
-        smoke.TYPE = ExhaustPipesSmoke.TYPE_NULL;
-        Assert.False(pipe.enabled);
+        Play.StartRun();
+        Assert.True(pipes[1].enabled);
+        Assert.Equal(0.07f, pipes[1].maxSize);
+        Assert.Equal(0.3f, pipes[1].maxEnergy);
+        Play.Get<LItem>("Item_Rocket").Create();
+        Play.Do("trigger RocketPickup", "wait 1.4");
+        Assert.Equal(0.2f, pipes[0].maxSize);
+        Assert.Equal(0.8f, pipes[0].maxEnergy);
+        Play.Do("wait 12");
+        Assert.Equal(0.07f, pipes[0].maxSize);
+
+        Play.Get<LItem>("Item_BarrierJump").Create();
+        Play.Do("trigger Barrier");
+        Assert.False(pipes[0].enabled);
+        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]

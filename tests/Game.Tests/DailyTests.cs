@@ -35,7 +35,44 @@ public class DailyTests
         Assert.Equal(1000 + 1500, Coins());
         Assert.Equal(1, PlayerPrefsX.GetIntArray(GlobalVariables.GetTheDailyContinusDays)[0]);
         Icons(2, 3);
+
+        // The pause screen shows only the next day's icon.
+        Play.Do("click ButtonDailyExit");
+        Play.StartRun();
+        Play.Do("click Button_Pause");
+        for (int i = 1; i <= 5; i++)
+        {
+            Assert.Equal(i == 3, Play.Object("PauseDay" + i).active);
+        }
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void AClaimInTheFirstHourOfTheDayIsSavedAndPaidOnce()
+    {
+        // The process's local clock is put at hour 0 by its time zone.
+        string zone = Environment.GetEnvironmentVariable("TZ");
+        int hour = DateTime.UtcNow.Hour;
+        Environment.SetEnvironmentVariable("TZ", hour <= 12 ? "Etc/GMT+" + hour : "Etc/GMT-" + (24 - hour));
+        TimeZoneInfo.ClearCachedData();
+        try
+        {
+            Assert.Equal(0, DateTime.Now.Hour);
+            Play.Boot();
+            Play.Do("click Button_Daily");
+            Assert.Equal(1000, Coins());
+            Assert.NotEqual("00:00:00", Play.Text("Timer"));
+
+            Play.Boot(keepPrefs: true);
+            Assert.False(Play.Object("Toast").active);
+            Play.Do("click Button_Daily");
+            Assert.Equal(1000, Coins());
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("TZ", zone);
+            TimeZoneInfo.ClearCachedData();
+        }
     }
 
     [Fact]

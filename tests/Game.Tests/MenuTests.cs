@@ -74,6 +74,7 @@ public class MenuTests
         Play.Boot();
         Transform parent = Play.Object("PlayerSelectParent").transform;
         UICheckbox[] checks = GameGUIManager.instance.PlayerSelectCheck;
+        Assert.False(GameGUIManager.instance.PlayerLock.enabled);
         // Slot 0 is the first; NextPlayer goes no further.
         Play.Do("send GUI NextPlayer", "wait 1");
         Assert.Equal(0, parent.localPosition.x);

@@ -115,6 +115,7 @@ public class RunTests
         Play.Do("press Jump");
         Assert.Equal("Jump", Hero().animation.lastPlayed);
         float top = 0;
+        string landing = null;
         for (int i = 0; i < 40; i++)
         {
             // Jump is pressed again in the air, which must not lift the car further.
@@ -124,10 +125,16 @@ public class RunTests
             }
             Engine.Step(1f / 30f);
             top = Mathf.Max(top, Hero().position.y);
+            if (landing == null && top > 0 && Hero().position.y == 0)
+            {
+                landing = Hero().animation.lastPlayed;
+            }
         }
         Assert.InRange(top, 2.6f, 3.05f);
         Assert.Equal(0f, Hero().position.y);
-        Assert.Equal("DownGround", Hero().animation.lastPlayed);
+        // The landing clip, then the run clip again.
+        Assert.Equal("DownGround", landing);
+        Assert.Equal("Run", Hero().animation.lastPlayed);
         Assert.Empty(Engine.Exceptions);
     }
 
@@ -252,6 +259,7 @@ public class RunTests
         Assert.Equal(18f, PlayerVar.MoveSpeed);
         Play.Do("wait 0.1");
         Assert.True(rocket.TestState(RocketManager.ST_FLY));
+        Assert.Equal("RocketFly", Hero().animation.lastPlayed);
         Assert.InRange(Hero().position.y, rocket.flyHeight, rocket.flyHeight + 0.2f);
         Assert.Equal(40f, PlayerVar.MoveSpeed);
         Play.Do("trigger Barrier");

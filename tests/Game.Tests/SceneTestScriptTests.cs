@@ -13,8 +13,12 @@ public class SceneTestScriptTests
         Console.SetOut(printed);
         try
         {
-            Engine.Clear();
-            GameScene.BuildSceneTests();
+            Host.BootSceneTests();
+            // Woken by the first frame: Test2 has left its parent. There is no player to trigger with.
+            string shown = Play.Do("trigger Cube", "show");
+            Assert.Contains("no active object Player", shown);
+            Assert.Contains("Test2 (0.00, 2.00, 0.00) parent none", shown);
+            Assert.Contains("TestParentAndChild (6.00, 0.00, 0.00) parent Holder", shown);
             GameObject cube = Play.Object("Cube");
             Transform test2 = Play.Object("Test2").transform;
             Transform detacher = Play.Object("TestParentAndChild").transform;

@@ -23,6 +23,8 @@ public class SettingsTests
         Assert.Equal(0.4f, Play.Get<UISlider>("EffectAudioControlSlider").sliderValue);
         Assert.Equal(0.7f, Play.Get<UISlider>("SensitivityControlSlider").sliderValue, 4);
         Assert.Equal(1.2f, GlobalVariables.SensitivityValue, 4);
+        Assert.Equal(0.3f, GameAudioControler.instance.BackGroundMusic.volume);
+        Assert.Equal(0.4f, GameAudioControler.instance.DeadAudio.volume);
         Assert.Empty(Engine.Exceptions);
     }
 

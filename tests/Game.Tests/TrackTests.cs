@@ -149,6 +149,29 @@ public class TrackTests
     }
 
     [Fact]
+    public void ARestartParksTheLastRunsTrainsAndLaysTheStartPieceItemsAtTheStart()
+    {
+        Play.Boot();
+        Chances(Point("Land_Start", 0), "FactoryBox", 1000, 0);
+        Chances(Point("Land_Start", 1), "Item_Coins", 1000, 0, "CoinRect", 1000, 0);
+        Play.StartRun();
+        Play.Do("trigger RoadEnter", "trigger RoadEnter", "visible TrainController");
+        List<MyTrain> laid = Laid();
+        Assert.NotEmpty(laid);
+        Assert.Equal(2000, Piece("Land_Start").transform.position.y);
+
+        Play.Do("click Button_Pause", "click Button_Pause_Restart");
+        Assert.All(laid, train => Assert.Equal(MyTrain.initTrainPos, train.transform.position));
+        Assert.Empty(Laid());
+        Assert.Equal(new Vector3(0, 8, 10), Item("Land_Start", 0, "FactoryBox").transform.position);
+        foreach (Transform coin in Item("Land_Start", 1, "CoinRect").transform)
+        {
+            Assert.Equal(0.5f, coin.position.y);
+        }
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void HintShowsNearingAnObstacleHidesPastItAndIsRemembered()
     {
         Play.Boot();
