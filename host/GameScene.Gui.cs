@@ -198,7 +198,6 @@ public static partial class GameScene
         gui.PlayerSelectCheck = checks;
         gui.PlayerLock = playerLock;
         gui.Button_RunAgainDisable = runAgainDisable;
-        gui.pauseCollider = pauseButton.GetComponent<BoxCollider>();
         return gui;
     }
 

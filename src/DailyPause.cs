@@ -19,10 +19,7 @@ public class DailyPause : MonoBehaviour {
 		
 		foreach(Transform tran in transform)
 		{
-			if(!tran.name.EndsWith(next))
-			{
-				tran.gameObject.active = false;
-			}
+			tran.gameObject.active = tran.name.EndsWith(next);
 		}
 		
 		

@@ -149,6 +149,7 @@ public class GameGUIManager : MonoBehaviour
         ShowStartGUI();
         RegisterButtonEvent();
         BackGroundMusicInit();
+        pauseCollider = Button_Pause.gameObject.GetComponent<BoxCollider>();
         if (GlobalVariables.IsRunAgain)
         {
             // The flag is cleared before starting, so the run-again request is served once and a
@@ -156,7 +157,6 @@ public class GameGUIManager : MonoBehaviour
             GlobalVariables.IsRunAgain = false;
             StartCoroutine(GameStart());
         }
-        pauseCollider = Button_Pause.gameObject.GetComponent<BoxCollider>();
         try
         {
             int adProb = AdProbality.Instance.GetADProbality("gamestart");

@@ -237,6 +237,7 @@ public class GameManager : MonoBehaviour {
       GUIManager.ShowGameGold(0f);
       GameGUIManager.instance.ShowGameLife(PlayerVar.Life);
       GUIManager.CameraInit();
+      HeroSelect.instance.ResetRotate();
       HeroSelect.instance.ResetPlayerPositionAndRotation();
       PlayerVarManager.HorizontalSpeed = 15f;
       // -50 puts the last attack far in the past so the 2 second timeout never blocks the first

@@ -164,7 +164,7 @@ public class HeroSelect : MonoBehaviour {
             case Hero.Hero1:
             hero.transform.position = beginPObj.transform.position + new Vector3(0, -.12f, 0);
                 // Rotate is relative, so it is applied on top of the current rotation; ResetRotate
-                // zeroes it first in setHero.
+                // zeroes it first in setHero and GameInit.
                 hero.transform.Rotate(10,0,0);
                 break;
             case Hero.HeroRed:

@@ -30,10 +30,9 @@ public class LCoinRect : Coins {
             coins[i] = item;
             i++;
         }
-        // 100 marks "not yet read"; the first child's world y is kept as the row height and then
-        // used as a local y.
+        // 100 marks "not yet read"; the first child's local y is kept as the row height.
         if (offsetY == 100f) {
-            offsetY = coins[0].transform.position.y;// 为了动态设置高度, 这里在Create方法中记录下了初始化时的坐标
+            offsetY = coins[0].transform.localPosition.y;// 为了动态设置高度, 这里在Create方法中记录下了初始化时的坐标
         }
         i = 0;
 

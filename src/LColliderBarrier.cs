@@ -30,8 +30,7 @@ public class LColliderBarrier : MonoBehaviour {
             CharacterControl player = CharacterControl.instance;
             bool isInAccer = player.IsInMeters(player.m_GameManager.PlayerVarManager.AccelerVar.LastAccelerMeters, player.m_GameManager.PlayerVarManager.AccelerVar.AccelerMeters);
             bool isInProtect = player.IsInMeters(player.m_GameManager.PlayerVarManager.ProtectVar.LastProtectMeters, player.m_GameManager.PlayerVarManager.ProtectVar.ProtectMeters);
-            // Inside the boost or shield range no life is lost, but the hit still goes to the
-            // death path below.
+            // Inside the boost or shield range no life is lost and the hero recovers below.
             bool canNoPunish = isInAccer || isInProtect;
             if (!canNoPunish) {
                 PlayerVar.Life--;
@@ -39,9 +38,9 @@ public class LColliderBarrier : MonoBehaviour {
 
             GameGUIManager.instance.ShowGameLife(PlayerVar.Life);
 
-            // Death happens when protected or out of lives; otherwise the player recovers and the
-            // obstacle is cleared.
-            if (canNoPunish || PlayerVar.Life < 1) {
+            // Death happens when out of lives; otherwise the player recovers and the obstacle is
+            // cleared.
+            if (PlayerVar.Life < 1) {
                 heroIsDead = true;
                 player.HitBarrierToDead();  
                 

@@ -59,12 +59,13 @@ public class LPlayerMaglet : MonoBehaviour
 	}
 
     /// <summary>
-    /// Starts or restarts a 10 second magnet. Picking up a second one restarts the full time from
-    /// now.
+    /// Starts or restarts a 10 second magnet. Picking up a second one ends the first, blinking
+    /// included, and restarts the full time from now.
     /// </summary>
     public void Reset()
     {
         print("Reset Maglet");
+        CloseThis();
 
         gameObject.SetActiveRecursively(true);
         MyCoin.isInMagnet = true;

@@ -204,9 +204,8 @@ public class LTimer : MonoBehaviour
     {
         timeSpanStrs = PlayerPrefsX.GetStringArray(GlobalVariables.PreGetDailyTime);
 
-        // Parsed back as days, hours, minutes, seconds, milliseconds, so the stored fields fill
-        // different positions than the ones they were read from; the fraction is saved in 100 ns
-        // ticks, 10000 to a millisecond.
+        // Parsed back as days, hours, minutes, seconds, milliseconds, the order they were saved in;
+        // the fraction is saved in 100 ns ticks, 10000 to a millisecond.
         return new TimeSpan(Int32.Parse(timeSpanStrs[0]), Int32.Parse(timeSpanStrs[1]),Int32.Parse(timeSpanStrs[2]),Int32.Parse(timeSpanStrs[3]),Int32.Parse(timeSpanStrs[4]) / 10000);
     }
 

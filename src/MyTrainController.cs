@@ -338,6 +338,12 @@ public class MyTrainController : MonoBehaviour
 				}
 				
 				MyTrain two = getOneUnactiveTrain();
+				// With every pooled train in use the rest of the column is left out.
+				if(two == null)
+				{
+					tarr.cols[x].trains[y].ResetRoomNum();
+					break;
+				}
 				two.isWaiting = false;
 				two.RoomNum = realRoomNum;
 				two.MovingTrain = tarr.cols[x].trains[y].isMoving;

@@ -32,7 +32,7 @@ public class RocketManager : MonoBehaviour
 	// Use this for initialization
 	void Start (){
 		instance = this;
-		SetSatate(ST_OVER);
+		Set_Over();
 	}
 	
 	/// <summary>

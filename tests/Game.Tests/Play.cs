@@ -12,16 +12,17 @@ static class Play
 {
     /// <summary>
     /// Fresh saved settings (unless keepPrefs), the game's process-wide flags as at a new start,
-    /// then the loading level until the game level has loaded and started.
+    /// then the loading level until the game level has loaded and started (with runAgain, as a
+    /// scene loaded to run again).
     /// </summary>
-    public static void Boot(bool keepPrefs = false)
+    public static void Boot(bool keepPrefs = false, bool runAgain = false)
     {
         if (!keepPrefs)
         {
             PlayerPrefs.DeleteAll();
         }
         Random.seed = 7;
-        GlobalVariables.IsRunAgain = false;
+        GlobalVariables.IsRunAgain = runAgain;
         GlobalVariables.IsReLoadScene = false;
         GlobalVariables.IsShowStartGUI = true;
         GlobalVariables.SensitivityValue = 1f;

@@ -95,6 +95,15 @@ public class RunTests
         Assert.True(Shown("PauseGUI"));
         Assert.Equal("3", Play.Text("LifeText"));
         Assert.Empty(Engine.Exceptions);
+
+        // A scene loaded to run again runs the intro at once, the pause button off until 6 s.
+        Play.Boot(runAgain: true);
+        Assert.True(Shown("PlayingGUI"));
+        Assert.False(Play.Get<BoxCollider>("Button_Pause").enabled);
+        Play.Do("wait 6.2");
+        Assert.True(Alive());
+        Assert.True(Play.Get<BoxCollider>("Button_Pause").enabled);
+        Assert.Empty(Engine.Exceptions);
     }
 
     [Fact]
@@ -332,6 +341,10 @@ public class RunTests
         Assert.Equal(-30f, Hero().position.z);
         Play.Do("wait 1");
         Assert.Equal(-30f, Hero().position.z);
+        // The car stands tilted 10 in the menu, and a restart tilts it 10 from level again.
+        Assert.Equal(10f, Hero().rotation.eulerAngles.x, 2);
+        Play.Do("send MainCamera RestartGame");
+        Assert.Equal(10f, Hero().rotation.eulerAngles.x, 2);
         Assert.Empty(Engine.Exceptions);
     }
 

@@ -45,6 +45,8 @@ public class TrackTests
         Chances(Point("Land_GangKou", 0), "Item_Coins", 0, -1000, "Item_BarrierJump", 0, 1500);
         Chances(Point("Land_Factory", 1), "FactoryBox", 1000, 0);
         Chances(Point("Land_TieLu1", 0), "Item_Coins", 1000, 0, "CoinRect", 1000, 0);
+        // A raised point keeps the grid at its own height above the point.
+        Point("Land_TieLu1", 0).transform.localPosition += Vector3.up;
         LCoinCircle circle = Point("Land_TieLu1", 1).transform.FindChild("CoinCircle").GetComponent<LCoinCircle>();
         circle.showLeftUp = false;
         circle.showRightDown = false;
@@ -159,6 +161,14 @@ public class TrackTests
         List<MyTrain> laid = Laid();
         Assert.NotEmpty(laid);
         Assert.Equal(2000, Piece("Land_Start").transform.position.y);
+        // Lap after lap, with no group passed yet, the pool of 25 runs out: a group takes what is free.
+        for (int i = 0; i < 47; i++)
+        {
+            Play.Do(i % 9 < 2 ? "visible TrainController" : "trigger RoadEnter");
+        }
+        laid = Laid();
+        Assert.Equal(25, laid.Count);
+        Assert.Empty(Engine.Exceptions);
 
         Play.Do("click Button_Pause", "click Button_Pause_Restart");
         Assert.All(laid, train => Assert.Equal(MyTrain.initTrainPos, train.transform.position));
