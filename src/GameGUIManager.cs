@@ -345,9 +345,9 @@ public class GameGUIManager : MonoBehaviour
     {
         MyTrainController.instance.ResetAll();
         print("game start");
-        if (!RocketManager.instance.TestState(4))
+        if (!RocketManager.instance.TestState(RocketManager.ST_OVER))
         {
-            RocketManager.instance.SetSatate(4);
+            RocketManager.instance.SetSatate(RocketManager.ST_OVER);
         }
         ///////////清除金币记录
         CharacterControl.instance.ResetCoinsGameRun();

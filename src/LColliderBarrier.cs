@@ -19,8 +19,8 @@ public class LColliderBarrier : MonoBehaviour {
 	/// </summary>
 	/// <param name="other"></param>
     void OnTriggerEnter(Collider other) {
-        // Hits are ignored unless the rocket manager reports state 4.
-        if (!RocketManager.instance.TestState(4)) {
+        // Hits are ignored unless the rocket flight is over.
+        if (!RocketManager.instance.TestState(RocketManager.ST_OVER)) {
             return;
         }
 
