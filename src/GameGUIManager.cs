@@ -359,7 +359,7 @@ public class GameGUIManager : MonoBehaviour
         PlayingGUIObject.SetActiveRecursively(true);
         StartGUIObject.SetActiveRecursively(false);
         Animation camAni = Camera.mainCamera.GetComponent<Animation>();
-        camAni.clip = (AnimationClip)camAni.GetClip("Camera_Start");
+        camAni.clip = camAni.GetClip("Camera_Start");
         camAni.Play("Camera_Start");
         StartCoroutine(StartForBeginAni());
         // These waits use scaled time, so they stall while Time.timeScale is 0. Callers that come
@@ -829,8 +829,7 @@ public class GameGUIManager : MonoBehaviour
     
     public int GetCurrentSelectedPlayer()
     {
-        int index = int.Parse(Mathf.Abs(TargetPos / 2).ToString());
-        return index;
+        return int.Parse(Mathf.Abs(TargetPos / 2).ToString());
     }
     
     public void CameraInit()
@@ -844,7 +843,7 @@ public class GameGUIManager : MonoBehaviour
         camTs.rotation = camRotation;
         camTs.position = new Vector3(0, 8, -15);
         Animation aniCam = camTs.GetComponent<Animation>();
-        aniCam.clip = (AnimationClip)aniCam.GetClip("Camera_Wave");
+        aniCam.clip = aniCam.GetClip("Camera_Wave");
         aniCam.Play();
     }
     

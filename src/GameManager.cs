@@ -35,8 +35,7 @@ public class GameManager : MonoBehaviour {
          PlayerInfo.TotalCoin = PlayerPrefsX.GetIntArray(PlayerCoinKey)[0];
       }
       else {
-         TextAsset textScene = new TextAsset();
-         textScene = (TextAsset)Resources.Load("XML/DefaultPlayerConfig", typeof(TextAsset));
+         TextAsset textScene = (TextAsset)Resources.Load("XML/DefaultPlayerConfig", typeof(TextAsset));
          try{
 
           XmlDocument docScene = new XmlDocument();
@@ -44,7 +43,7 @@ public class GameManager : MonoBehaviour {
           // Each element rewrites the same key, so with several elements the last defaultCoin read
           // is the one kept.
           foreach (XmlElement node in docScene.DocumentElement) {
-             int defaultCoin = int.Parse(node.Attributes["defaultCoin"].Value.ToString());
+             int defaultCoin = int.Parse(node.Attributes["defaultCoin"].Value);
              PlayerPrefsX.SetIntArray(PlayerCoinKey, new int[] { defaultCoin });
           }
          }catch(System.Exception){
@@ -121,8 +120,7 @@ public class GameManager : MonoBehaviour {
    }
 
    public int GetPropTime(PropType type) {
-      int time = m_PropManager.GetPropTime(type);
-      return time;
+      return m_PropManager.GetPropTime(type);
    }
 
    /// <summary>

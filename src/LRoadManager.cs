@@ -171,9 +171,7 @@ public class LRoadManager : MonoBehaviour {
 		//save the road's name in the RoadSetting.xml
 		List<string> lists = new List<string>();
 
-		// This instance is replaced right away by the loaded asset.
-		TextAsset txt = new TextAsset();
-		txt = (TextAsset)Resources.Load("XML/" + xml, typeof(TextAsset));
+		TextAsset txt = (TextAsset)Resources.Load("XML/" + xml, typeof(TextAsset));
 
 		//load the xml
 		XmlDocument xmlDom = new XmlDocument();
@@ -183,7 +181,7 @@ public class LRoadManager : MonoBehaviour {
 		foreach(XmlElement e in xmlDom.DocumentElement)
 		{
 			// Each child element of the root needs a name attribute; list order is the road order.
-			lists.Add(e.Attributes["name"].Value.ToString());
+			lists.Add(e.Attributes["name"].Value);
 		}
 		int size = lists.Count;
 		rss = new string[size];

@@ -43,8 +43,6 @@ public class LShowMassage : MonoBehaviour {
             yStart = 10;
         int  yNext = 25;
 
-        int length = msgs.Length;
-
         foreach(string s in msgs)
         {
             // Boxes are 100 by 20 and stacked 25 apart, starting at (10, 10).

@@ -163,7 +163,7 @@ public class MyTrain : MonoBehaviour {
             roomNum = value;
 
             // For example, 3 rooms of 5 units give a length of 15.
-            TrainLength = (float)roomNum * roomLength;
+            TrainLength = roomNum * roomLength;
 
             // RoomNum must not go above maxRoomNum, or rooms[i] throws.
             for (int i = 0; i < roomNum; i++)

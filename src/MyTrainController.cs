@@ -387,9 +387,7 @@ public class MyTrainController : MonoBehaviour
 	private void ParseTrainConfig()
 	{
 		string text = "TrainsConfig";
-		TextAsset textAsset = new TextAsset();
-		
-		textAsset = (TextAsset)Resources.Load("XML/" + text,typeof(TextAsset));
+		TextAsset textAsset = (TextAsset)Resources.Load("XML/" + text,typeof(TextAsset));
 		XmlDocument xmlDoc = new XmlDocument();
 		// A null resolver stops the parser from fetching external entities or DTDs.
 		xmlDoc.XmlResolver = null;

@@ -15,7 +15,7 @@ public class NewPlayerGuide : MonoBehaviour
 
     void Start()
     {
-        m_GameManager = (GameManager)Camera.main.GetComponent<GameManager>();
+        m_GameManager = Camera.main.GetComponent<GameManager>();
 
         if (BarrierDirectType == BarrierDirectTypes.Jump)
             m_GuiderGuiObject = m_GameManager.GUIManager.GuiderJumpGUIObject;

@@ -25,9 +25,7 @@ public class TestForReadXml : MonoBehaviour
     private void ParseTrainProps()
     {
         string text = "TrainsConfig";
-        TextAsset textAsset = new TextAsset();
-
-        textAsset = (TextAsset)Resources.Load("XML/" + text, typeof(TextAsset));
+        TextAsset textAsset = (TextAsset)Resources.Load("XML/" + text, typeof(TextAsset));
         XmlDocument xmlDoc = new XmlDocument();
         // A null resolver stops external entity fetching while parsing.
         xmlDoc.XmlResolver = null;
@@ -53,8 +51,7 @@ public class TestForReadXml : MonoBehaviour
     private void ParseTest()
     {
         string text = "test";
-        TextAsset textAsset = new TextAsset();
-        textAsset = (TextAsset)Resources.Load("XML/" + text, typeof(TextAsset));
+        TextAsset textAsset = (TextAsset)Resources.Load("XML/" + text, typeof(TextAsset));
         XmlDocument xmlDoc = new XmlDocument();
         xmlDoc.XmlResolver = null;
         xmlDoc.LoadXml(textAsset.text);
