@@ -64,8 +64,8 @@ public class LBoard : MonoBehaviour {
         }
         else {
             boards[0].transform.localPosition = new Vector3(0, 0, 0);
-            boards[1].transform.localPosition = new Vector3(-1.4f, 0, 0);
-            boards[2].transform.localPosition = new Vector3(1.4f, 0, 0);
+            boards[1].transform.localPosition = new Vector3(-gapX, 0, 0);
+            boards[2].transform.localPosition = new Vector3(gapX, 0, 0);
 
             boards[0].gameObject.SetActiveRecursively(true);
             boards[1].gameObject.SetActiveRecursively(true);

@@ -104,9 +104,8 @@ public class MyTrain : MonoBehaviour {
             {
                 boardTail.Visible = true;
                 boardTail.transform.localPosition = restoredBoardPosition;
-                // The tail goes 5 units further per room beyond the first, matching the 5 unit
-                // roomLength default.
-                boardTail.transform.position += new Vector3(0, 0, 5 * (RoomNum - 1));
+                // The tail goes one roomLength further per room beyond the first.
+                boardTail.transform.position += new Vector3(0, 0, roomLength * (RoomNum - 1));
                 boardTail.Reset();
             }
             else 
@@ -198,8 +197,8 @@ public class MyTrain : MonoBehaviour {
             return;
         }
 
-        // Stays still until the player is within 50 units.
-        if (transform.position.z - CharacterControl.instance.transform.position.z > 50f)
+        // Stays still until the player is within beginMovingDistance.
+        if (transform.position.z - CharacterControl.instance.transform.position.z > beginMovingDistance)
         {
             return;
         }

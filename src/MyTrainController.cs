@@ -267,7 +267,7 @@ public class MyTrainController : MonoBehaviour
 			}
 		}
 		
-		transform.position = new Vector3(10000,10000,-10000);
+		transform.position = initPos;
 		setProducing(false,initPos);
 	}
 	
