@@ -17,7 +17,7 @@ public class LFactoryBox : LItem {
     private Vector3 m_restoredLocalPosition;
     private float m_gravity = 20;
     private float m_height = 8;
-    private float m_bigio_drop_distance = 30;
+    private float m_drop_distance = 30;
 
     private void Setstate(int state) {
         m_state = state;
@@ -87,7 +87,7 @@ public class LFactoryBox : LItem {
         }
 
         // The drop starts once the box is less than 30 units ahead on z.
-        if (transform.position.z - CharacterControl.instance.transform.position.z < m_bigio_drop_distance) {
+        if (transform.position.z - CharacterControl.instance.transform.position.z < m_drop_distance) {
             print("set droping");
             Setstate(ST_DROPING);
         }

@@ -23,7 +23,7 @@ public class LPlayerMaglet : MonoBehaviour
     /// </summary>
     private static bool m_IsActive = false;
 
-    public static bool IsActiveb
+    public static bool IsActive
     {
         get
         {

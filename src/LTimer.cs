@@ -121,17 +121,17 @@ public class LTimer : MonoBehaviour
         timeStr.Remove(0, timeStr.Length);
 
         // Time left until local midnight, e.g. 14:20:05 gives 09:39:54.
-        One2To(23 - nowSp.Hours);
+        AppendTwoDigits(23 - nowSp.Hours);
         timeStr.Append(":");
-        One2To(59 - nowSp.Minutes);
+        AppendTwoDigits(59 - nowSp.Minutes);
         timeStr.Append(":");
-        One2To(59 - nowSp.Seconds);
+        AppendTwoDigits(59 - nowSp.Seconds);
 
         return timeStr.ToString();
     }
 
     //StringBuilder append the input 
-    public static void One2To(int input)
+    public static void AppendTwoDigits(int input)
     {
         // Values outside 0 to 99 append nothing.
         if (input < 0 || input > 99)
@@ -166,8 +166,8 @@ public class LTimer : MonoBehaviour
     }
 
     /// <summary>
-    /// Saves the TimeSpan as five strings: days, the part after the day dot, hours, minutes, and
-    /// the part after the minutes dot.
+    /// Saves the TimeSpan as five strings: days, hours, minutes, seconds, and the fraction of a
+    /// second.
     /// </summary>
     public static void AnalysisTimeSpanToStrs(TimeSpan ts)
     {
@@ -179,23 +179,23 @@ public class LTimer : MonoBehaviour
         timeSpanStrs = timeSpan.Split(new char[] { ':' });
 
         string days = timeSpanStrs[0];
-        string dayDecimal = String.Empty;
+        string hours = String.Empty;
 
-        string hours = timeSpanStrs[1];
-        string minutes = timeSpanStrs[2];
+        string minutes = timeSpanStrs[1];
+        string seconds = timeSpanStrs[2];
         string SecondDecimal = String.Empty;
 
         // Expects the d.hh:mm:ss.fffffff form, with a day part and a fraction part; without both
         // dots, index 1 throws.
         timeSpanStrs = days.Split(new char[] { '.' });
         days = timeSpanStrs[0];
-        dayDecimal = timeSpanStrs[1];
+        hours = timeSpanStrs[1];
 
-        timeSpanStrs = minutes.Split(new char[] { '.' });
-        minutes = timeSpanStrs[0];
+        timeSpanStrs = seconds.Split(new char[] { '.' });
+        seconds = timeSpanStrs[0];
         SecondDecimal = timeSpanStrs[1];
 
-        timeSpanStrs = new string[5] { days, dayDecimal, hours, minutes,SecondDecimal };
+        timeSpanStrs = new string[5] { days, hours, minutes, seconds,SecondDecimal };
 
         PlayerPrefsX.SetStringArray(GlobalVariables.PreGetDailyTime, timeSpanStrs);
     }

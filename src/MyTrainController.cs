@@ -337,29 +337,29 @@ public class MyTrainController : MonoBehaviour
 					positionChanged = true;
 				}
 				
-				MyTrain two = getOneUnactiveTrain();
+				MyTrain pooledTrain = getOneUnactiveTrain();
 				// With every pooled train in use the rest of the column is left out.
-				if(two == null)
+				if(pooledTrain == null)
 				{
 					tarr.cols[x].trains[y].ResetRoomNum();
 					break;
 				}
-				two.isWaiting = false;
-				two.RoomNum = realRoomNum;
-				two.MovingTrain = tarr.cols[x].trains[y].isMoving;
-				two.Offset = tarr.cols[x].trains[y].offset;
-				two.transform.position = nextTrainBornPoint + new Vector3(0,0,two.Offset);
-				two.HasBoardTail = tarr.cols[x].trains[y].hasBoardTail;
+				pooledTrain.isWaiting = false;
+				pooledTrain.RoomNum = realRoomNum;
+				pooledTrain.MovingTrain = tarr.cols[x].trains[y].isMoving;
+				pooledTrain.Offset = tarr.cols[x].trains[y].offset;
+				pooledTrain.transform.position = nextTrainBornPoint + new Vector3(0,0,pooledTrain.Offset);
+				pooledTrain.HasBoardTail = tarr.cols[x].trains[y].hasBoardTail;
 				// Only standing trains may carry a board; moving trains never do.
-				if(!two.MovingTrain)
+				if(!pooledTrain.MovingTrain)
 				{
-					two.SetHasBoard(tarr.cols[x].trains[y].hasBoard);
+					pooledTrain.SetHasBoard(tarr.cols[x].trains[y].hasBoard);
 				}
 				else{
-					two.SetHasBoard(false);
+					pooledTrain.SetHasBoard(false);
 				}
 				
-				two.Reset();
+				pooledTrain.Reset();
 				
 				tarr.cols[x].trains[y].ResetRoomNum();
 				// The next train in the column starts right after this one's full length, offset
