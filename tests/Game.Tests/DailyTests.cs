@@ -79,7 +79,7 @@ public class DailyTests
     public void AwardsByStreakDayWrapAfterTheFifthAndRestartAfterAGap()
     {
         // Saved streak days 1..4 claimed yesterday; the day after the fifth wraps to the first
-        // (issue 6: its today icon is Today1).
+        // (its today icon is Today1).
         int[] awards = { 2000, 3000, 5000, 1000 };
         int[] today = { 3, 4, 5, 1 };
         int[] next = { 4, 5, 1, 2 };
